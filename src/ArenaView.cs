@@ -208,7 +208,9 @@ public class ArenaView : ViewBase {
         tip = FindGO("go_top/test/tip").GetComponent<Text>();
 
         Button reset = FindGO("go_top/test/reset").GetComponent<Button>();
+        reset.onClick.AddListener(() => ResetData());
         revert = FindGO("go_top/test/revert").GetComponent<Button>();
+        revert.onClick.AddListener(() => Revert());
 
         InitData();
     }
@@ -227,8 +229,6 @@ public class ArenaView : ViewBase {
                 ResetData();
             }
         }
-        // This runs after the board is loaded, so the stored flags it wipes are only read here.
-        StorageUtil.DeleteAll();
     }
 
     public void ResetData() {
@@ -370,13 +370,12 @@ public class ArenaView : ViewBase {
         // 3. 合成
         Dictionary<Direct, GridChar> minAddendData = new Dictionary<Direct, GridChar>();
         // An empty target cell merges the smallest value that appears in two or more directions.
-        // If no value repeats, the nearest tile in the direction holding the largest value slides
+        // If no value repeats, the nearest tile in the direction holding the smallest value slides
         // into the cell without scoring.
         if (grid.Score == 0) {
             // 如果四周最小数字相同，说明通过四周决定
             int lastMinNum = 0;
-            // Despite the name, this keeps the largest first-hit value, because of the >
-            // comparison.
+            // The smallest first-hit value.
             int minDuplicateNum = 0;
             foreach (var outer in addendData) {
                 foreach (var inner in addendData) {
@@ -388,7 +387,7 @@ public class ArenaView : ViewBase {
                         }
                     }
                 }
-                if (outer.Value.Score > minDuplicateNum || minDuplicateNum == 0) {
+                if (outer.Value.Score < minDuplicateNum || minDuplicateNum == 0) {
                     minDuplicateNum = outer.Value.Score;
                 }
             }
@@ -1028,7 +1027,7 @@ public class ArenaView : ViewBase {
             hasUsedIndex++;
         }
 
-        DebugUtil.Log(ruleInfo);
+        PGDebugUtil.Log(ruleInfo);
     }
 
     /// <summary>
@@ -1260,7 +1259,7 @@ public class ArenaView : ViewBase {
             _scoreModel.Best = int.Parse(scoreData["Best"].ToString());
             _scoreModel.IsNewRecord = bool.Parse(scoreData["IsNewRecord"].ToString());
         } catch {
-            DebugUtil.Log("[error]转换分数报错");
+            PGDebugUtil.Log("[error]转换分数报错");
         }
         UpdateText(false);
         UpdateScoreText();

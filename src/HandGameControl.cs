@@ -178,9 +178,7 @@ public class HandGameControl : MonoBehaviour
 		Lose = false;
 		Pause = true;
 		Gaming = false;
-		// Slow starts true so the first check adds AddSpeed instead of taking it away, turning 150
-		// into 200 when 4 or fewer hands are showing.
-		Slow = true;
+		Slow = false;
 		Instance = this;
 		Down = false;
 		RefreshRecord = false;

@@ -64,6 +64,8 @@ public class SetUpControl : MonoBehaviour
 	//分享按钮
 	public void ShareClick ()
 	{
+		VelnoVia.ShareUrl (LangUtil.GetText ("share_msg"), LangUtil.GetText ("share_title"));
+		HandGameControl.Instance.PlayBtnMusic ();
 	}
 	//友链按钮
 	public void OtherGameClick ()

@@ -67,6 +67,9 @@ public class VelnoVia : MonoBehaviour
             case RuntimePlatform.Android:
                 _sdkInstance.sdkAbstract = new VelnoViaAndroid();
                 break;
+            case RuntimePlatform.IPhonePlayer:
+                _sdkInstance.sdkAbstract = new VelnoViaIOS();
+                break;
             default:
                 _sdkInstance.sdkAbstract = new VelnoViaDefault();
                 break;
@@ -95,6 +98,7 @@ public class VelnoVia : MonoBehaviour
             _gameConfig = new VelnoViaGameConfig();
             _sdkSaveData = new VelnoViaSaveData();
             this.pgAdmanager = new PGAdManager();
+            shareSdk = gameObject.AddComponent<ShareSDK>();
             TalkingDataGA.OnStart(VelnoViaConfig.talkingDataAppId, "default");
             TDGAAccount.SetAccount(SystemInfo.deviceUniqueIdentifier);
 
