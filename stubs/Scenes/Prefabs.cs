@@ -101,10 +101,10 @@ public static class Prefabs
         bottom.tag = "BottomLine";
         bottom.size = new Vector3(Screen.width, 20, 1);
 
-        control.HighScores = Label(go, "HighScores", "", -300, 880);
-        control.HSText = Label(go, "high", "0", -300, 840);
-        control.CSText = Label(go, "score", "0", 0, 860);
-        control.EVText = Label(go, "level", "1", 300, 860);
+        control.HighScores = Label(go, "HighScoresLabel", "", -300, 880);
+        control.HSText = Label(go, "HSText", "0", -300, 840);
+        control.CSText = Label(go, "CSText", "0", 0, 860);
+        control.EVText = Label(go, "EVText", "1", 300, 860);
         control.GameOverCanvas = Node(go, "GameOver");
         control.GameOverCanvas.SetActive(false);
         control.SurplusNum = Node<Image>(go, "Surplus").gameObject;
