@@ -73,7 +73,7 @@ public class HandGameTests
         {
             var bottom = Game.HandList[0];
             Click(Shot("win"));
-            Assert.True(RunUntil(() => Game.CurrentScroes == score, 1f)));
+            Assert.True(RunUntil(() => Game.CurrentScroes == score, 1f));
             Run(FRAME);
             Assert.True(bottom == null);
             if (score == 2)
