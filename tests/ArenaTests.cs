@@ -84,7 +84,7 @@ public class ArenaTests
         Player.Reset();
         Open();
         Assert.Equal(board, Cells());
-        Assert.False(Object.FindObjectsOfType<Transform>().Any(t => t.name == "finger"));
+        Assert.DoesNotContain(Object.FindObjectsOfType<Transform>(), t => t.name == "finger");
     }
 
     [Fact]

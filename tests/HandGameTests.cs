@@ -120,7 +120,7 @@ public class HandGameTests
         Assert.Equal(1, PlayerPrefs.GetInt("HighScroes"));
         Assert.True(Game.RefreshRecord);
         Assert.Equal("1", Text("high"));
-        Assert.True(GameObject.FindObjectsOfType<UnityEngine.UI.Text>().Any(t => t.name == "newrecord"));
+        Assert.Contains(GameObject.FindObjectsOfType<UnityEngine.UI.Text>(), t => t.name == "newrecord");
 
         Click("restart");
         Assert.False(IsOpen("EndScroes"));

@@ -1,16 +1,10 @@
-// Working replacement for DG.Tweening's Tween and Tweener: moves a value from its start to its end over a
+// Working replacement for DG.Tweening's Tween: moves a value from its start to its end over a
 // duration with an ease, ends on the end value, then calls onComplete.
 using System;
 
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-
-    public enum Ease
-    {
-        Linear,
-        InQuad
-    }
 
     public class Tween
     {
@@ -46,13 +40,6 @@ namespace DG.Tweening
             float t = duration <= 0 ? 1f : Math.Min(1f, elapsed / duration);
             apply(ease == Ease.InQuad ? t * t : t);
             return t >= 1f;
-        }
-    }
-
-    public class Tweener : Tween
-    {
-        internal Tweener(Action<float> apply, float duration) : base(apply, duration)
-        {
         }
     }
 }

@@ -27,10 +27,6 @@ namespace UnityEngine
                 {
                     case "zh": return SystemLanguage.ChineseSimplified;
                     case "en": return SystemLanguage.English;
-                    case "fr": return SystemLanguage.French;
-                    case "de": return SystemLanguage.German;
-                    case "ja": return SystemLanguage.Japanese;
-                    case "es": return SystemLanguage.Spanish;
                     default: return SystemLanguage.Unknown;
                 }
             }

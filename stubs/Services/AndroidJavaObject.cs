@@ -1,5 +1,5 @@
-// Stand-ins for UnityEngine.AndroidJavaClass and AndroidJavaObject, the bridge to an Android device: they
-// compile here and are never reached on this desktop platform.
+// Stand-in for UnityEngine.AndroidJavaObject, the bridge to an Android device: it compiles here and is
+// never reached on this desktop platform.
 using System;
 
 namespace UnityEngine
@@ -24,13 +24,6 @@ namespace UnityEngine
         public T CallStatic<T>(string methodName, params object[] args)
         {
             throw new PlatformNotSupportedException(methodName);
-        }
-    }
-
-    public class AndroidJavaClass : AndroidJavaObject
-    {
-        public AndroidJavaClass(string className) : base(className)
-        {
         }
     }
 }

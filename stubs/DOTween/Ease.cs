@@ -1,0 +1,9 @@
+// Working replacement for DG.Tweening's Ease (the eases the game uses).
+namespace DG.Tweening
+{
+    public enum Ease
+    {
+        Linear,
+        InQuad
+    }
+}

@@ -1,0 +1,13 @@
+// Plain stand-in for ShareSDK's PlatformType enum (the members the game names).
+namespace cn.sharesdk.unity3d
+{
+        WeChatMoments,
+        WeChat,
+        QZone,
+        SinaWeibo,
+        TencentWeibo,
+        CopyUrl,
+        Instagram,
+        Twitter
+    }
+}
