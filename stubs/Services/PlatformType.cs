@@ -1,6 +1,8 @@
 // Plain stand-in for ShareSDK's PlatformType enum (the members the game names).
 namespace cn.sharesdk.unity3d
 {
+    public enum PlatformType
+    {
         WeChatMoments,
         WeChat,
         QZone,
