@@ -55,6 +55,30 @@ public class ArenaTests
         Run(2f);
     }
 
+    /// <summary>The empty cells where two directions first meet equal tiles, read off the board as a player would.</summary>
+    private static List<string> MergeSpots()
+    {
+        var board = Cells();
+        int[][] steps = { new[] { 0, -2 }, new[] { 0, 2 }, new[] { 1, -1 }, new[] { 1, 1 }, new[] { -1, -1 }, new[] { -1, 1 } };
+        return CELLS.Where(cell => board[cell] == 0).Where(cell =>
+        {
+            var hits = new List<int>();
+            foreach (var step in steps)
+            {
+                int row = cell[4] - '0' + step[0], col = cell[5] - '0' + step[1];
+                for (; board.ContainsKey("grid" + row + col); row += step[0], col += step[1])
+                {
+                    if (board["grid" + row + col] != 0)
+                    {
+                        hits.Add(board["grid" + row + col]);
+                        break;
+                    }
+                }
+            }
+            return hits.Distinct().Count() < hits.Count;
+        }).ToList();
+    }
+
     private static int Tiles()
     {
         return Cells().Values.Count(v => v != 0);
@@ -115,10 +139,12 @@ public class ArenaTests
     }
 
     [Fact]
-    public void WithNoPairTheSmallestNearestTileSlidesInWithoutScoreAndOneTileIsAdded()
+    public void FilledCellsIgnoreTapsAndWithNoPairTheSmallestTileSlidesInAndOneTileIsAdded()
     {
         Fresh();
         Board(0, "grid22", 2, "grid35", 4);
+        Tap("grid22");
+        Assert.Equal("grid22=2 grid35=4", Show());
         Tap("grid24");
         Assert.Equal(2, Cell("grid24"));
         Assert.Equal(4, Cell("grid35"));
@@ -257,5 +283,37 @@ public class ArenaTests
         Click("reset");
         Assert.Equal(4, Tiles());
         Assert.Equal("0", Text("cur"));
+    }
+
+    /// <summary>Taps grid02 on the board under many seeds; how often the board after the turn passes the check.</summary>
+    private static int Turns(object[] cells, System.Func<bool> check)
+    {
+        int count = 0;
+        for (int seed = 1; seed <= 100; seed++)
+        {
+            Fresh(seed);
+            Board(0, cells);
+            Tap("grid02");
+            count += check() ? 1 : 0;
+        }
+        return count;
+    }
+
+    [Fact]
+    public void RuleOneAboveTenTilesKeepsNewTilesOffAMergeSpot()
+    {
+        // After the slide into grid02: eleven tiles, eight empty cells, and only grid24 sees a pair (the 8s).
+        var board = new object[] { "grid04", 16, "grid31", 2, "grid33", 4, "grid37", 32, "grid42", 64, "grid44", 128,
+            "grid15", 256, "grid17", 512, "grid28", 1024, "grid22", 8, "grid26", 8 };
+        Assert.InRange(Turns(board, () => Cell("grid24") != 0), 0, 6);
+    }
+
+    [Fact]
+    public void RuleTwoAboveThirteenTilesOftenPlacesANewTileThatMakesAPair()
+    {
+        // After the slide: fourteen tiles, five empty cells, none of them seeing a pair yet.
+        var board = new object[] { "grid04", 1, "grid06", 2, "grid11", 8, "grid20", 4, "grid13", 16, "grid24", 32,
+            "grid33", 1, "grid37", 2, "grid44", 4, "grid26", 64, "grid15", 128, "grid22", 256, "grid31", 8, "grid42", 16 };
+        Assert.InRange(Turns(board, () => MergeSpots().Count > 0), 66, 100);
     }
 }
