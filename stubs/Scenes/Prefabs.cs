@@ -24,11 +24,11 @@ public static class Prefabs
         Prefab("ScissorsHand", go => Hand(go, TagName.Scissors));
         Prefab("RockHand", go => Hand(go, TagName.Rock));
         Prefab("handgameSetUp", SetUp);
-        Prefab("EndScroes", go => Panel(go, "title", "score", "high", "newrecord"));
+        Prefab("EndScroes", go => Panel(go, "restart", "title", "score", "high", "newrecord"));
         Prefab("arena", Arena);
-        Prefab("target", go => { Panel(go, "title", "score"); Node<Button>(go, "close"); });
-        Prefab("score", go => Panel(go, "title", "score", "best", "newrecord"));
-        Prefab("confirmad", go => { Panel(go, "Text"); Label(Node<Button>(go, "no").gameObject, "Text", ""); });
+        Prefab("target", go => Panel(go, "close", "title", "score"));
+        Prefab("score", go => Panel(go, "restart", "title", "score", "best", "newrecord"));
+        Prefab("confirmad", go => { Panel(go, "yes", "Text"); Panel(go, "no"); });
         Prefab("setting", go => Label(go, "title", "Settings"));
     }
 
@@ -61,14 +61,14 @@ public static class Prefabs
         return label;
     }
 
-    /// <summary>A popup: its texts, and a restart or yes button with a text, as the view classes find them.</summary>
-    private static void Panel(GameObject go, params string[] texts)
+    /// <summary>A popup: its texts, and a button with a text, as the view classes find them.</summary>
+    private static void Panel(GameObject go, string button, params string[] texts)
     {
         foreach (var text in texts)
         {
             Label(go, text, "");
         }
-        Label(Node<Button>(go, go.name == "confirmad" ? "yes" : "restart").gameObject, "Text", "");
+        Label(Node<Button>(go, button).gameObject, "Text", "");
     }
 
     private static Button Click(GameObject parent, string name, UnityAction call, float x = 0, float y = 0)
