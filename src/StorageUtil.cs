@@ -24,9 +24,4 @@ public class StorageUtil
     {
         PlayerPrefs.SetString(key, value);
     }
-
-    public static void DeleteAll()
-    {
-        PlayerPrefs.DeleteAll();
-    }
 }

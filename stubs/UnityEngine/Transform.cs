@@ -15,13 +15,6 @@ namespace UnityEngine
 
         public Transform parent { get { return _parent; } }
 
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
         public void SetParent(Transform newParent)
         {
             bool was = gameObject.activeInHierarchy;
