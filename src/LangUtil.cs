@@ -12,9 +12,7 @@ public class LangUtil
 
     public static void SetLanguage(SystemLanguage language)
     {
-        bool chinese = language == SystemLanguage.Chinese || language == SystemLanguage.ChineseSimplified ||
-            language == SystemLanguage.ChineseTraditional;
-        _column = chinese ? COLUMN_CHINESE : COLUMN_ENGLISH;
+        _column = VelnoViaUtil.IsChinese(language) ? COLUMN_CHINESE : COLUMN_ENGLISH;
     }
 
     /// <summary>

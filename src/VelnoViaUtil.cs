@@ -57,8 +57,12 @@ public class VelnoViaUtil
     /// </summary>
     public static int GetLanguage()
     {
-        var language = Application.systemLanguage;
+        return IsChinese(Application.systemLanguage) ? 1 : 0;
+    }
+
+    public static bool IsChinese(SystemLanguage language)
+    {
         return language == SystemLanguage.Chinese || language == SystemLanguage.ChineseSimplified ||
-            language == SystemLanguage.ChineseTraditional ? 1 : 0;
+            language == SystemLanguage.ChineseTraditional;
     }
 }

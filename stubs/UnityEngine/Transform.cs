@@ -65,8 +65,7 @@ namespace UnityEngine
         {
             if (_parent != null)
             {
-                _parent.children.Remove(this);
-                _parent.children.Add(this);
+                SetSiblingIndex(_parent.children.Count - 1);
             }
         }
 
