@@ -309,7 +309,7 @@ public class VelnoVia : MonoBehaviour
             this.gameInfos.Add(gameInfo);
 
         }
-        if (dicJson["startup_config"] != null) {
+        if (dicJson.ContainsKey("startup_config") && dicJson["startup_config"] != null) {
             foreach (var item in (object[])dicJson["startup_config"])
             {
                 var startVal = (Dictionary<string, System.Object>)item;
@@ -322,7 +322,7 @@ public class VelnoVia : MonoBehaviour
             }
         }
 
-        if (dicJson["ads_config"] != null)
+        if (dicJson.ContainsKey("ads_config") && dicJson["ads_config"] != null)
         {
             foreach (var item in (object[])dicJson["ads_config"])
             {

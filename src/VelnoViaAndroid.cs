@@ -55,13 +55,13 @@ public class VelnoViaAndroid : VelnoViaAbstract
     public override string PGGetAdsConfVersionUrl()
     {
 
-        return "http://ads.britetia.com/json/version.txt";
+        return "https://ads.britetia.com/json/version.txt";
     }
 
     public override string PGGetAdsConfUrl()
     {
 
-        return "http://ads.britetia.com/json/android_config.txt";
+        return "https://ads.britetia.com/json/android_config.txt";
     }
 
     public override void PGShowAds(string adsUrl, string jumpUrl)

@@ -53,12 +53,12 @@ public class VelnoViaIOS : VelnoViaAbstract
 
     public override string PGGetAdsConfVersionUrl()
     {
-        return "http://ads.britetia.com/json/version.txt";
+        return "https://ads.britetia.com/json/version.txt";
     }
 
     public override string PGGetAdsConfUrl()
     {
-        return "http://ads.britetia.com/json/ios_config.txt";
+        return "https://ads.britetia.com/json/ios_config.txt";
     }
 
     public override void PGShowAds(string adsUrl, string jumpUrl)

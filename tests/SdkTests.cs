@@ -96,10 +96,10 @@ public class SdkTests
     {
         Fresh();
         Player.platform = RuntimePlatform.IPhonePlayer;
-        Assert.Equal("http://ads.britetia.com/json/ios_config.txt", VelnoVia.GetAdsConfUrl());
+        Assert.Equal("https://ads.britetia.com/json/ios_config.txt", VelnoVia.GetAdsConfUrl());
         Player.Reset();
         Player.platform = RuntimePlatform.Android;
-        Assert.Equal("http://ads.britetia.com/json/android_config.txt", VelnoVia.GetAdsConfUrl());
+        Assert.Equal("https://ads.britetia.com/json/android_config.txt", VelnoVia.GetAdsConfUrl());
         Player.Reset();
         Assert.Equal("http://ads.britetia.com/json/json_config.txt", VelnoVia.GetAdsConfUrl());
 
@@ -136,6 +136,8 @@ public class SdkTests
         Assert.Equal("1004", game.gameId);
         Assert.Equal("Other game", game.name);
         Assert.Equal("http://download.test/1004", game.downloadUrl);
+
+        Assert.Equal(2, StartWith(Config().Replace("startup_config", "other").Replace("ads_config", "others")).ShowStartUpAds());
     }
 
     [Fact]
