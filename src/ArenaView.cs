@@ -992,6 +992,7 @@ public class ArenaView : ViewBase {
                     }
                 }
                 if (!matched) {
+                    ruleTwoMatch = true;
                     ruleInfo += "没找到可合成格子";
                 }
             }

@@ -392,11 +392,15 @@ public class HandGameControl : MonoBehaviour
 	//重新开始游戏
 	public void ReStartGame ()
 	{
-		// Only falling hands are destroyed here; SelfHandList is not cleared.
+		// Falling hands and the player's shots still in flight are both destroyed here.
 		foreach (GameObject go in HandList) {
 			Destroy (go);
 		}
 		HandList.Clear ();
+		foreach (GameObject go in SelfHandList) {
+			Destroy (go);
+		}
+		SelfHandList.Clear ();
 		ReStart ();
 		UIManager.Instance.OpenView ("handgame");
 	}

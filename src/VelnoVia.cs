@@ -363,7 +363,7 @@ public class VelnoVia : MonoBehaviour
             PGDebugUtil.Log("Ads Not Init!!");
             return 1;
         }
-        if (this.gameConfig.startUpShowTimes <= 0 || this.gameConfig.isStartUpAds == false)
+        if (this.gameConfig.startUpShowTimes <= 0 || this.gameConfig.isStartUpAds == false || this.gameConfig.isLocalAds == false)
         {
             return 2;
         }
@@ -674,7 +674,9 @@ public class VelnoVia : MonoBehaviour
 
     IEnumerator CoroutineUrl(string url)
     {
-        var w = new WWW(url);
-        yield return w;
+        using (var w = new WWW(url))
+        {
+            yield return w;
+        }
     }
 }

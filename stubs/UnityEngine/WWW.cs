@@ -7,8 +7,9 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW
+    public class WWW : IDisposable
     {
+        private readonly HttpClient client;
         private readonly Task<string> request;
 
         public WWW(string url)
@@ -20,7 +21,7 @@ namespace UnityEngine
             {
                 handler.Proxy = new WebProxy(proxy);
             }
-            var client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(10) };
+            client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(10) };
             request = client.GetStringAsync(url);
         }
 
@@ -33,6 +34,11 @@ namespace UnityEngine
         public string error
         {
             get { return request.IsFaulted ? request.Exception.GetBaseException().Message : (request.IsCanceled ? "timeout" : null); }
+        }
+
+        public void Dispose()
+        {
+            client.Dispose();
         }
 
         public static string EscapeURL(string s)
