@@ -160,7 +160,7 @@ public class ArenaView : ViewBase {
                 // with width 100: column 4 sits at 4*100*0.5 - 200 = 0, the horizontal centre.
                 rect.localPosition = new Vector3(width * j * 0.5f + x, (height + GRID_OFFSET_Y) * i + y, 0);
                 goGridBg.GetComponent<RectTransform>().localPosition = rect.localPosition;
-                goGridBg.transform.localScale = new UnityEngine.Vector3(0.9f, 0.9f, 0.9f);
+                goGridBg.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
                 dicGridBg[goGridBg.name] = gridBg;
                 dicGrid[goGrid.name] = gc;
             }
@@ -204,7 +204,6 @@ public class ArenaView : ViewBase {
         ball = FindGO("go_center/line/ball").GetComponent<Image>();
 
         //debug
-        GameObject testGo = FindGO("go_top/test");
         tip = FindGO("go_top/test/tip").GetComponent<Text>();
 
         Button reset = FindGO("go_top/test/reset").GetComponent<Button>();
@@ -488,7 +487,7 @@ public class ArenaView : ViewBase {
 
             // The single sliding direction gets one extra step so that its first tile lands on the
             // target cell itself.
-            if (minScoreDirect != null && minScoreDirect == (Direct)direct) {
+            if (minScoreDirect != null && minScoreDirect == direct) {
                 addendExtraStep = 1;
             } else {
                 addendExtraStep = 0;
@@ -505,7 +504,7 @@ public class ArenaView : ViewBase {
                 isAddDirect = false;
             }
 
-            if (isAddDirect || (addendData.Count == 0 && (minScoreDirect != null && minScoreDirect == (Direct)direct))) {
+            if (isAddDirect || (addendData.Count == 0 && (minScoreDirect != null && minScoreDirect == direct))) {
                 lineCount = -1;
             }
             else {
@@ -1047,7 +1046,7 @@ public class ArenaView : ViewBase {
                 }
             }
         }
-        return lastMinNum == 0 ? false : true;
+        return lastMinNum != 0;
     }
 
     private int GetMinScore() {
@@ -1085,7 +1084,7 @@ public class ArenaView : ViewBase {
         // max is raised to at least 256 so that new tiles still have room to grow on early boards.
         max = Math.Max(MAX_SCORE_MIN, max); // 默认数据影响规则计算
         // The top of the range is max / 64. Example: max 256 gives 4.
-        int maxReduce = (int)(max / MAX_SCORE_DIVISOR);
+        int maxReduce = max / MAX_SCORE_DIVISOR;
         int minResult = min;
         if (min != 1) {
             var min2 = (int)Math.Log(min, 2);
@@ -1127,13 +1126,10 @@ public class ArenaView : ViewBase {
 
     private bool IsFirstGameOver {
         get {
-            int result = StorageUtil.GetInt(ArenaConfig.STOREGE_ISFIRST_GAMEOVER);
-            bool value = (result == 1) ? true : false;
-            return value;
+            return StorageUtil.GetInt(ArenaConfig.STOREGE_ISFIRST_GAMEOVER) == 1;
         }
         set {
-            int result = value ? 1 : 0;
-            StorageUtil.SetInt(ArenaConfig.STOREGE_ISFIRST_GAMEOVER, result);
+            StorageUtil.SetInt(ArenaConfig.STOREGE_ISFIRST_GAMEOVER, value ? 1 : 0);
         }
     }
     public void TryGameOver() {
@@ -1233,13 +1229,11 @@ public class ArenaView : ViewBase {
     }
 
     private string GameDataToJson() {
-        var result = string.Empty;
         List<GridCharSDK> list = new List<GridCharSDK>();
         foreach (var item in dicGrid) {
             list.Add(item.Value.ToSDKData());
         }
-        result = JsonFx.Serialization.JsonWriter.Serialize(list);
-        return result;
+        return JsonFx.Serialization.JsonWriter.Serialize(list);
     }
 
     public void LoadData() {

@@ -8,7 +8,7 @@ public class HandUp : MonoBehaviour
 	{
 		// Scales the 2000 units per second rise against a 1920-pixel reference height, so for
 		// example a 960-pixel screen moves at half speed.
-		Rate = Screen.height / 1920f;;
+		Rate = Screen.height / 1920f;
 
 	}
 	

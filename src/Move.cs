@@ -34,7 +34,7 @@ public class Move : MonoBehaviour
 		Bonus = HandGameControl.Instance.Bonus;
 		//游戏暂停不下落，暂停结束后开始下落
 		if (!Pause && !Bonus) {
-			Rate = Screen.height / 1920f;;
+			Rate = Screen.height / 1920f;
 			// Falling speed is also scaled to a 1920-pixel height, like HandUp.
 			transform.Translate (Vector3.down * DownSpeed * Time.deltaTime * Rate);
 		}

@@ -60,7 +60,7 @@ public class VelnoVia : MonoBehaviour
     private static void Initialize()
     {
         var velnoviaObj = new GameObject(sdkGoName);
-        _sdkInstance = velnoviaObj.AddComponent<VelnoVia>() as VelnoVia;
+        _sdkInstance = velnoviaObj.AddComponent<VelnoVia>();
         var platform = Application.platform;
         switch (platform) //获取当前平台
         {
@@ -527,7 +527,6 @@ public class VelnoVia : MonoBehaviour
             {
                 shareImgPath = sdkInstance._sdkSaveData.iconUrl;
             }
-            var curShareUrl = sdkInstance._sdkSaveData.shareUrl;
             ShareContent content = new ShareContent();
             content.SetText(shareMsg);
             content.SetTitle(shareTitle);
