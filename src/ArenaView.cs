@@ -373,28 +373,28 @@ public class ArenaView : ViewBase {
         // into the cell without scoring.
         if (grid.Score == 0) {
             // 如果四周最小数字相同，说明通过四周决定
-            int lastMinNum = 0;
-            // The smallest first-hit value.
             int minDuplicateNum = 0;
+            // The smallest first-hit value.
+            int minNum = 0;
             foreach (var outer in addendData) {
                 foreach (var inner in addendData) {
                     // This compares every pair of directions. Example: 2 on the left, 2 on the
                     // right and 4 at top left gives 2.
                     if (outer.Value.Score == inner.Value.Score && outer.Key != inner.Key) {
-                        if (outer.Value.Score < lastMinNum || lastMinNum == 0) {
-                            lastMinNum = outer.Value.Score;
+                        if (outer.Value.Score < minDuplicateNum || minDuplicateNum == 0) {
+                            minDuplicateNum = outer.Value.Score;
                         }
                     }
                 }
-                if (outer.Value.Score < minDuplicateNum || minDuplicateNum == 0) {
-                    minDuplicateNum = outer.Value.Score;
+                if (outer.Value.Score < minNum || minNum == 0) {
+                    minNum = outer.Value.Score;
                 }
             }
             
 
             minAddendData = new Dictionary<Direct, GridChar>();
-            if (lastMinNum != 0) {
-                int target = lastMinNum;
+            if (minDuplicateNum != 0) {
+                int target = minDuplicateNum;
                 foreach (var outer in addendData) {
                     if (outer.Value.Score == target) {
                         minAddendData.Add(outer.Key, outer.Value);
@@ -402,9 +402,9 @@ public class ArenaView : ViewBase {
                 }
                 mergeEnable = true;
                 Move(visitData, minAddendData, grid);
-            } else if (minDuplicateNum != 0) {
+            } else if (minNum != 0) {
                 foreach (var outer in addendData) {
-                    if (outer.Value.Score == minDuplicateNum) {
+                    if (outer.Value.Score == minNum) {
                         mergeEnable = true;
                         // A plain slide awards no score and ends the chain through OnMoveZero, not
                         // another Play.
@@ -620,8 +620,8 @@ public class ArenaView : ViewBase {
                 }
             }
             foreach (var item in dicGridBg) {
-                var girdMove = item.Value;
-                girdMove.ShowBgLight(false);
+                var gridBg = item.Value;
+                gridBg.ShowBgLight(false);
             }
             ball.gameObject.SetActive(false);
             if (_needUpdateScore) {
@@ -785,23 +785,23 @@ public class ArenaView : ViewBase {
             Dictionary<Direct, GridChar> addendData = PopVisit(visitData);
             if (grid.Score == 0) {
                 //如果四周最小数字相同，说明通过四周决定
+                int minNum = 0;
                 int minDuplicateNum = 0;
-                int lastMinNum = 0;
                 foreach (var outer in addendData) {
                     foreach (var inner in addendData) {
                         if (outer.Value.Score == inner.Value.Score && outer.Key != inner.Key) {
-                            if (outer.Value.Score < lastMinNum || lastMinNum == 0) {
-                                lastMinNum = outer.Value.Score;
+                            if (outer.Value.Score < minDuplicateNum || minDuplicateNum == 0) {
+                                minDuplicateNum = outer.Value.Score;
                             }
                         }
                     }
-                    if (outer.Value.Score < minDuplicateNum || minDuplicateNum == 0) {
-                        minDuplicateNum = outer.Value.Score;
+                    if (outer.Value.Score < minNum || minNum == 0) {
+                        minNum = outer.Value.Score;
                     }
                 }
 
-                if (lastMinNum != 0) {
-                    int target = lastMinNum;
+                if (minDuplicateNum != 0) {
+                    int target = minDuplicateNum;
                     minAddendData = new Dictionary<Direct, GridChar>();
                     foreach (var item in addendData) {
                         if (item.Value.Score == target) {
@@ -814,9 +814,9 @@ public class ArenaView : ViewBase {
                     }
                     minScoreDirect = null;
                 }
-                else if (minDuplicateNum != 0) {
+                else if (minNum != 0) {
                     foreach (var outer in addendData) {
-                        if (outer.Value.Score == minDuplicateNum) {
+                        if (outer.Value.Score == minNum) {
                             minScoreDirect = outer.Key;
                             break;
                         }
@@ -1036,17 +1036,17 @@ public class ArenaView : ViewBase {
     private bool CanAdd(GridChar grid) {
         var data = Visit(grid);
         var addendData = PopVisit(data);
-        int lastMinNum = 0;
+        int minDuplicateNum = 0;
         foreach (var outer in addendData) {
             foreach (var inner in addendData) {
                 if (outer.Value.PseudoScore == inner.Value.PseudoScore && outer.Key != inner.Key) {
-                    if (outer.Value.PseudoScore < lastMinNum || lastMinNum == 0) {
-                        lastMinNum = outer.Value.PseudoScore;
+                    if (outer.Value.PseudoScore < minDuplicateNum || minDuplicateNum == 0) {
+                        minDuplicateNum = outer.Value.PseudoScore;
                     }
                 }
             }
         }
-        return lastMinNum != 0;
+        return minDuplicateNum != 0;
     }
 
     private int GetMinScore() {

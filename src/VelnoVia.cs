@@ -331,8 +331,8 @@ public class VelnoVia : MonoBehaviour
 
                 t_ad_conf.gameId = VelnoViaUtil.ReadStrVal(adsVal, "game_id");
                 t_ad_conf.adsId = VelnoViaUtil.ReadStrVal(adsVal, "ads_id");
-                t_ad_conf.jumpUr = VelnoViaUtil.ReadStrVal(adsVal, "jump_url");
-                t_ad_conf.pidUrl = VelnoViaUtil.ReadStrVal(adsVal, "pic_url");
+                t_ad_conf.jumpUrl = VelnoViaUtil.ReadStrVal(adsVal, "jump_url");
+                t_ad_conf.picUrl = VelnoViaUtil.ReadStrVal(adsVal, "pic_url");
                 this.adsConfs.Add(t_ad_conf);
             }
         }
@@ -373,11 +373,11 @@ public class VelnoVia : MonoBehaviour
         {
             return 3;
         }
-        else if (adsConf.pidUrl == string.Empty || adsConf.jumpUr == string.Empty)
+        else if (adsConf.picUrl == string.Empty || adsConf.jumpUrl == string.Empty)
         {
             return 4;
         }
-        ShowLocalAds(adsConf.pidUrl, adsConf.jumpUr);
+        ShowLocalAds(adsConf.picUrl, adsConf.jumpUrl);
         this._sdkSaveData.adsShowTimes++;
         this.SaveSdkData();
         return 0;

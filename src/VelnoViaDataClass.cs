@@ -29,8 +29,8 @@ public class VelnoViaGameConfig
 public class VelnoViaAdsConfig
 {
     public string adsId = "0";
-    public string pidUrl = string.Empty;
-    public string jumpUr = string.Empty;
+    public string picUrl = string.Empty;
+    public string jumpUrl = string.Empty;
     public string gameId = string.Empty;
 }
 
